@@ -2,7 +2,7 @@ using System;
 using CommonClassLibrary;
 using System.IO;
 
-namespace ProjectInfoManager
+namespace daltavik.client.ProjectInfoManager
 {
     public static class UserSettingInfo
     {
