@@ -147,6 +147,7 @@ namespace daltavik.Controls
             AudioStreamBtn.Location = new System.Drawing.Point(55, 30);
             AudioStreamBtn.ForeColor = Color.Black;
             AudioStreamBtn.Click += new EventHandler(AudioStreamBtn_Click);
+            AudioStreamBtn.MouseDown += new MouseEventHandler(AudioStreamBtn_MouseDown);
             this.Controls.Add(AudioStreamBtn);
             cmsAudioStreamSelect = new System.Windows.Forms.ContextMenuStrip();
         }
