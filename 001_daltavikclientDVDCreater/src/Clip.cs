@@ -752,7 +752,7 @@ namespace daltavik.client.DVDCreater
             string filePath = strs[0];
             double stime = Double.Parse(strs[1]);
             double etime = Double.Parse(strs[2]);
-            string opath = ParamLists.ConvertPath + @"FramPic\" + Path.GetFileNameWithoutExtension(filePath).Trim();
+            string opath = ParamLists.ConvertPath + "FramPic" + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(filePath).Trim();
             if (Directory.Exists(opath))
             {
                 Directory.Delete(opath, true);

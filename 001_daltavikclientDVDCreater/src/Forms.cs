@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using CustControls;
 using System.Windows.Forms;
 using PublicUntility;
-using AxShockwaveFlashObjects;
 using System.Threading;
 using System.Security.Policy;
 using daltavik.client.FaceManager;
-using DRM.Controls_2;
 using daltavik.client.ProjectInfoManager;
 
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using ProjectInfoManager;
+using daltavik.client.ProjectInfoManager;
 using PublicUntility;
 using System.Runtime.InteropServices;
 
@@ -27,7 +27,7 @@ namespace daltavik.client.DVDCreater
                 // The image path is built from the skin name and the form Name, e.g.
                 // skins\<SkinName>\FrmProcess.gif. If loading fails, this is only traced and the
                 // picture keeps its designer size.
-                picMain.Image = Image.FromFile(Application.StartupPath + "\\skins\\" + UserSettingInfo.SettingInfo.SkinName + "\\" + this.Name + ".gif");
+                picMain.Image = Image.FromFile(Application.StartupPath + System.IO.Path.DirectorySeparatorChar + "skins" + System.IO.Path.DirectorySeparatorChar + UserSettingInfo.SettingInfo.SkinName + System.IO.Path.DirectorySeparatorChar + this.Name + ".gif");
             }
             catch (System.Exception exp) {
                 System.Diagnostics.Trace.WriteLine("[ERROR]Failed create image for " + Application.StartupPath + "\\skins\\" + UserSettingInfo.SettingInfo.SkinName + "\\" + this.Name + ".gif, message:\n" + exp.Message);

@@ -11,7 +11,7 @@ using System.Drawing;
 using daltavik.Controls.ffPlayer;
 using System.Linq;
 using System.Drawing.Imaging;
-using FaceManager;
+using daltavik.client.FaceManager;
 using System.Diagnostics;
 
 namespace daltavik.client.DVDCreater
@@ -934,7 +934,7 @@ namespace daltavik.client.DVDCreater
                 }
                 else
                 {
-                    picture_BackGround.AccessibleDescription = ParamLists.templetePath + @"\" + objMenu.bgImage.Trim().Replace(@"/", @"\");
+                    picture_BackGround.AccessibleDescription = ParamLists.templetePath + Path.DirectorySeparatorChar + objMenu.bgImage.Trim().Replace('/', Path.DirectorySeparatorChar);
                 }
                 UpdateImageForBackGround();
 
@@ -954,7 +954,7 @@ namespace daltavik.client.DVDCreater
                         }
                         else
                         {
-                            Pic.AccessibleDescription = ParamLists.templetePath + @"\" + videoBTItem[i].imageName.Trim().Replace(@"/", @"\");
+                            Pic.AccessibleDescription = ParamLists.templetePath + Path.DirectorySeparatorChar + videoBTItem[i].imageName.Trim().Replace('/', Path.DirectorySeparatorChar);
                         }
                         if (videoBTItem[i].seleteImage.Trim().Contains(":"))
                         {
@@ -965,7 +965,7 @@ namespace daltavik.client.DVDCreater
                         }
                         else
                         {
-                            Pic.Name = ParamLists.templetePath + @"\" + videoBTItem[i].seleteImage.Trim().Replace(@"/", @"\") + "|" + dic[i].ToString();
+                            Pic.Name = ParamLists.templetePath + Path.DirectorySeparatorChar + videoBTItem[i].seleteImage.Trim().Replace('/', Path.DirectorySeparatorChar) + "|" + dic[i].ToString();
                         }
                         // Must run while Name and AccessibleDescription already hold the mask and
                         // frame paths, because UpdateImagesForFrames reads them back from these
@@ -1009,8 +1009,8 @@ namespace daltavik.client.DVDCreater
                             }
                             else
                             {
-                                picBtn.AccessibleDescription = ParamLists.templetePath + @"\" + navBTItem[i].imageName.Trim().Replace(@"/", @"\");
-                                Image imageBtn = Image.FromFile(ParamLists.templetePath + @"\" + navBTItem[i].imageName.Trim().Replace(@"/", @"\"));
+                                picBtn.AccessibleDescription = ParamLists.templetePath + Path.DirectorySeparatorChar + navBTItem[i].imageName.Trim().Replace('/', Path.DirectorySeparatorChar);
+                                Image imageBtn = Image.FromFile(ParamLists.templetePath + Path.DirectorySeparatorChar + navBTItem[i].imageName.Trim().Replace('/', Path.DirectorySeparatorChar));
                             }
                             // The "Btn" prefix is how CreatePicTimer tells navigation buttons
                             // apart from video thumbnails. Video thumbnail names must therefore
@@ -1645,7 +1645,7 @@ namespace daltavik.client.DVDCreater
                                     if (j >= folder.ToList().Count - 1)
                                         j = 0;
 
-                                    string v2 = folder.ToList().Find(v1 => v1.Equals(picPath + @"\" + (j + 1).ToString() + ".bmp"));
+                                    string v2 = folder.ToList().Find(v1 => v1.Equals(picPath + Path.DirectorySeparatorChar + (j + 1).ToString() + ".bmp"));
                                     j++;
                                     
                                     // If the numbered frame file is missing, the mask path is also

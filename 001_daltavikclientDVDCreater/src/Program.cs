@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using PublicUntility;
-using ProjectInfoManager;
+using daltavik.client.ProjectInfoManager;
 using System.IO;
 using System.Diagnostics;
 
@@ -140,12 +140,12 @@ namespace daltavik.client.DVDCreater
             // All working folders live under the roaming AppData folder, in
             // <CompanyName>\<ProductName>.
             string DVDMaker_PATH = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) +
-                                   "\\" + ProjectInfoManager.ReleaseInfo.CompanyName +
-                                   "\\" + ProjectInfoManager.ReleaseInfo.ProductName;
-            ParamLists.ConvertPath = DVDMaker_PATH + "\\Convert";
-            ParamLists.BurnPath = DVDMaker_PATH + "\\Burn";
-            ParamLists.TempBurnPath = DVDMaker_PATH + "\\Temp";
-            ParamLists.templetePath = DVDMaker_PATH + "\\Templete";
+                                   Path.DirectorySeparatorChar + ProjectInfoManager.ReleaseInfo.CompanyName +
+                                   Path.DirectorySeparatorChar + ProjectInfoManager.ReleaseInfo.ProductName;
+            ParamLists.ConvertPath = DVDMaker_PATH + Path.DirectorySeparatorChar + "Convert";
+            ParamLists.BurnPath = DVDMaker_PATH + Path.DirectorySeparatorChar + "Burn";
+            ParamLists.TempBurnPath = DVDMaker_PATH + Path.DirectorySeparatorChar + "Temp";
+            ParamLists.templetePath = DVDMaker_PATH + Path.DirectorySeparatorChar + "Templete";
             // Any failure while preparing the folders ends the program.
             try
             {
@@ -161,7 +161,7 @@ namespace daltavik.client.DVDCreater
                 }
                 // The trailing backslash is added after the delete checks. Later code appends
                 // names directly, e.g. ConvertPath + "FramPic".
-                ParamLists.ConvertPath += "\\";
+                ParamLists.ConvertPath += Path.DirectorySeparatorChar;
                 Directory.CreateDirectory(ParamLists.ConvertPath);
                 Directory.CreateDirectory(ParamLists.ConvertPath + "FramPic");
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using daltavik.Controls;
-using PublicUntility.UtilityHelper;
+using static PublicUntility.UtilityHelper;
 
 namespace daltavik.client.DVDCreater
 {
