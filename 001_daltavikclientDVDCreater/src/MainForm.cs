@@ -153,8 +153,9 @@ namespace daltavik.client.DVDCreater
 
         /// <summary>
         /// 读取媒体信息, 添加标题和列表项, 启动帧图片线程。不是媒体或已存在的文件提示并跳过。
+        /// 打开项目时 project 给出保存的剪切缩略图和媒体项。
         /// </summary>
-        private CustomMenuItem AddMediaFile(string file, Dictionary<string, Image> clipImages)
+        private CustomMenuItem AddMediaFile(string file, SerializationDataItem project)
         {
             if (ParamLists.dicTitleString.Contains(file))
             {
@@ -175,7 +176,7 @@ namespace daltavik.client.DVDCreater
             }
             DECODER_INFO info = (DECODER_INFO)Marshal.PtrToStructure(pInfo, typeof(DECODER_INFO));
             Image clipImage;
-            if (clipImages != null && clipImages.TryGetValue(file, out clipImage))
+            if (project != null && project.currUsedClipImage.TryGetValue(file, out clipImage))
             {
                 clipImage.Save(thumbnail, ImageFormat.Bmp);
             }
@@ -192,6 +193,10 @@ namespace daltavik.client.DVDCreater
             item.EffectID = Effects.FX_NOEFFECT;
             item.Volume = 1.0f;
             item.Cbsize = Marshal.SizeOf(item);
+            if (project != null && project.currUsedMediaItem.ContainsKey(file))
+            {
+                item = project.currUsedMediaItem[file];
+            }
 
             ParamLists.dicTitleString.Add(file);
             ParamLists.dicTitle[file] = info;
@@ -212,7 +217,7 @@ namespace daltavik.client.DVDCreater
             {
                 if (info.m_AudioStreamInfo[i].m_bAudioStream) streams.Add(i, "Audio " + (i + 1));
             }
-            menuItem.SetAudioStreamArr(streams, info.m_defaultAudioStream);
+            menuItem.SetAudioStreamArr(streams, item.AudioStreamIndex);
             menuItem.MediaItemInfoChanged += new EventHandler(menuItem_MediaItemInfoChanged);
             titleMenu.Controls.Add(menuItem);
 
@@ -447,14 +452,8 @@ namespace daltavik.client.DVDCreater
             }
             foreach (string file in data.FilePath)
             {
-                CustomMenuItem menuItem = AddMediaFile(file, data.currUsedClipImage);
+                CustomMenuItem menuItem = AddMediaFile(file, data);
                 if (menuItem == null) continue;
-                MediaItem item;
-                if (data.currUsedMediaItem.TryGetValue(file, out item))
-                {
-                    ParamLists.dicMediaItem[file] = item;
-                    menuItem.ItemConfigInfos.MediaItemInfo = item;
-                }
                 string range;
                 if (ParamLists.dicClipVideo.TryGetValue(file, out range))
                 {

@@ -52,6 +52,9 @@ namespace DVDMaker.Tests
             MainForm form = Open();
             form.AddFiles(new[] { a });
             ParamLists.dicClipVideo[a] = "1|2";
+            MediaItem item = ParamLists.dicMediaItem[a];
+            item.AudioStreamIndex = 1;
+            ParamLists.dicMediaItem[a] = item;
             ParamLists.musicPath = music;
             form.Controls.Find("txt_MenuText", true)[0].Text = "My DVD";
             Assert.True(form.SaveProject(project));
@@ -65,7 +68,9 @@ namespace DVDMaker.Tests
             Assert.Equal("1|2", ParamLists.dicClipVideo[a]);
             Assert.Equal(music, ParamLists.musicPath);
             Assert.Equal("My DVD", form.Controls.Find("txt_MenuText", true)[0].Text);
-            Assert.Equal(1, form.Controls.Find(a, true).OfType<CustomMenuItem>().Single().FileDuration);
+            CustomMenuItem restored = form.Controls.Find(a, true).OfType<CustomMenuItem>().Single();
+            Assert.Equal(1, restored.FileDuration);
+            Assert.Equal("Audio 2", restored.AudioStreamBtn.Text);
             Assert.False(ParamLists.CheckSaveProject);
             form.Close();
         }
