@@ -452,6 +452,8 @@ namespace daltavik.client.DVDCreater
         private void SetControlParent()
         {
             picture_BackGround.Parent = pic_main;
+            // 菜单画布在播放区的位置 (the video plays in its place)
+            picture_BackGround.Bounds = Player_Panel.Bounds;
             Profile_Lab.Parent = pic_main;
             Player_Panel.Parent = pic_main;
             Play_IB.Parent = pic_main;
@@ -840,6 +842,8 @@ namespace daltavik.client.DVDCreater
         private void Menu_IB_Click(object sender, EventArgs e)
         {
             NativeMethods.DvdMark_Abort();
+            // 回到菜单: the next MSG_RENDER_END is the music's end and loops it
+            EndFilePathIndex = -1;
             progressBar.CurrentSecond = 0;
             ParamLists.Playerstatus = ParamLists.PlayerStatus.Stop;
             ProgressBar_Scoll.Stop();
