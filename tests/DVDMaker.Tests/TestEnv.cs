@@ -24,7 +24,7 @@ namespace DVDMaker.Tests
         {
             ParamLists.ConvertPath = Path.Combine(Root, "Convert") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(ParamLists.ConvertPath + "FramPic");
-            ParamLists.templetePath = Application.StartupPath;
+            ParamLists.templetePath = AppDomain.CurrentDomain.BaseDirectory;
             SysSettingInfo.LoadSysSetInfo();
             UserSettingInfo.LoadUserSettingInfo(Path.Combine(SysSettingInfo.LanguageDirectory, "en_us.lan"));
             daltavik.client.FaceManager.FaceOption.LoadLanguages(SysSettingInfo.LanguageDirectory);
