@@ -359,7 +359,7 @@ namespace daltavik.client.DVDCreater
                 {
                     UtilityHelper.TextInfo ti = new UtilityHelper.TextInfo();
                     ti.Text = txt_MenuText.Text;
-                    ti.TextFont = new Font("Microsoft Sans Serif", 20);
+                    ti.TextFont = new Font("Microsoft Sans Serif", 12);
                     ti.TextColor = Color.White;
                     ti.TextPoint = new Point(40, 20);
                     ParamLists.textInfo.Add(ParamLists.MenuInfo.Count, ti);
