@@ -20,7 +20,6 @@ namespace daltavik.Controls
             this.BackColor = Color.White;
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
             this.ControlAdded += new ControlEventHandler(CustomMenu_ControlAdded);
-            this.ControlRemoved += new ControlEventHandler(CustomMenu_ControlRemoved);
         }
 
         #region 子项
@@ -30,15 +29,6 @@ namespace daltavik.Controls
             if (item == null) return;
             item.Paint += new PaintEventHandler(item_Paint);
             item.MouseClick += new MouseEventHandler(Ca_MouseClick);
-            LayoutItems();
-        }
-
-        private void CustomMenu_ControlRemoved(object sender, ControlEventArgs e)
-        {
-            CustomMenuItem item = e.Control as CustomMenuItem;
-            if (item == null) return;
-            item.Paint -= new PaintEventHandler(item_Paint);
-            item.MouseClick -= new MouseEventHandler(Ca_MouseClick);
             LayoutItems();
         }
 
