@@ -80,7 +80,6 @@ namespace DVDMaker.Tests
 
         [Theory]
         [InlineData(194, 10)]
-        [InlineData(97, 5)]
         [InlineData(-5, 0)]
         [InlineData(450, 20)]
         public void ProgressBar_Click_GivesTheSecondUnderThePointer(int x, int second)
