@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using daltavik.client.DVDCreater;
 using daltavik.Controls;
@@ -19,15 +18,7 @@ namespace DVDMaker.Tests
             form.AddFiles(new[] { video });
             CustomMenuItem item = form.Controls.Find(video, true).OfType<CustomMenuItem>().Single();
             ((CustomMenu)item.Parent).Ca_MouseClick(item, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += delegate
-            {
-                Clip clip = Application.OpenForms.OfType<Clip>().FirstOrDefault(c => c.Visible);
-                if (clip == null) return;
-                timer.Stop();
-                steps(clip);
-            };
-            timer.Start();
+            TestEnv.WhenShown(steps);
             TestEnv.Click(TestEnv.Find(form, "Trim"));
             return item;
         }
@@ -38,8 +29,8 @@ namespace DVDMaker.Tests
             daltavik.Controls.ProgressBar bar = (daltavik.Controls.ProgressBar)clip.Controls.Find("progressBar", true)[0];
             int range = bar.Width - bar.BtnRect.Width;
             MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, (second * range + bar.VideoSecond - 1) / bar.VideoSecond, 7, 0);
-            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { e });
-            typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { e });
+            TestEnv.Raise(bar, "OnMouseDown", e);
+            TestEnv.Raise(bar, "OnMouseUp", e);
             TestEnv.Click(TestEnv.Find(clip, "Pause"));
         }
 

@@ -69,15 +69,6 @@ namespace DVDMaker.Tests
             Assert.Equal(3, changes);
         }
 
-        private class PressableBar : daltavik.Controls.ProgressBar
-        {
-            public void Press(int x)
-            {
-                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x, 7, 0));
-                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, 7, 0));
-            }
-        }
-
         [Theory]
         [InlineData(194, 10)]
         [InlineData(-5, 0)]
@@ -85,12 +76,14 @@ namespace DVDMaker.Tests
         public void ProgressBar_Click_GivesTheSecondUnderThePointer(int x, int second)
         {
             // Clip's seek bar: 403 wide, a 15 px thumb, a 20 s title: second = 20 * x / 388.
-            PressableBar bar = new PressableBar { BtnRect = new Rectangle(0, 0, 15, 15), Size = new Size(403, 15), VideoSecond = 20 };
+            daltavik.Controls.ProgressBar bar = new daltavik.Controls.ProgressBar { BtnRect = new Rectangle(0, 0, 15, 15), Size = new Size(403, 15), VideoSecond = 20 };
             int raised = -1;
             bool isMove = false;
             bar.ScollLactionChange += delegate(int value) { raised = value; isMove = bar.IsMove; };
 
-            bar.Press(x);
+            MouseEventArgs press = new MouseEventArgs(MouseButtons.Left, 1, x, 7, 0);
+            TestEnv.Raise(bar, "OnMouseDown", press);
+            TestEnv.Raise(bar, "OnMouseUp", press);
 
             Assert.Equal(second, raised);
             Assert.True(isMove);

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using daltavik.client.DVDCreater;
@@ -20,17 +19,11 @@ namespace DVDMaker.Tests
             form.AddFiles(files);
             setup(form);
             Exception error = null;
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
+            TestEnv.WhenShown<Preview>(preview =>
             {
-                Preview preview = Application.OpenForms.OfType<Preview>().FirstOrDefault();
-                if (preview == null) return;
-                timer.Stop();
                 try { body(preview); } catch (Exception e) { error = e; }
                 preview.Close();
-            };
-            timer.Start();
+            });
             TestEnv.Click(TestEnv.Find(form, "Preview"));
             ParamLists.CheckSaveProject = false;
             form.Close();
@@ -42,11 +35,6 @@ namespace DVDMaker.Tests
         {
             return preview.pic_main.Controls.OfType<PictureBox>().SelectMany(p => p.Controls.OfType<PictureBox>())
                 .Where(p => p.Visible && Convert.ToString(p.Tag).Contains("|")).ToArray();
-        }
-
-        static void Mouse(Control c, string on)
-        {
-            typeof(Control).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
         }
 
         [Fact]
@@ -76,7 +64,7 @@ namespace DVDMaker.Tests
             WithPreview(new[] { a, b }, form => ParamLists.dicClipVideo[b] = "1|3", preview =>
             {
                 Assert.True(TestEnv.Pump(() => Thumbnails(preview).Length == 2));
-                Mouse(Thumbnails(preview).Single(p => Convert.ToString(p.Tag).EndsWith(b)), "OnMouseClick");
+                TestEnv.Raise(Thumbnails(preview).Single(p => Convert.ToString(p.Tag).EndsWith(b)), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
 
                 Assert.True(preview.Player_Panel.Visible);
                 Assert.Equal(2000000, NativeMethods.DvdMark_GetDuration());
@@ -92,7 +80,7 @@ namespace DVDMaker.Tests
             {
                 Assert.True(TestEnv.Pump(() => Thumbnails(preview).Length == 2));
                 PictureBox play = Thumbnails(preview)[0].Parent.Controls.OfType<PictureBox>().Single(p => p.AccessibleDescription.Contains("playBtn"));
-                Mouse(play, "OnMouseDown");
+                TestEnv.Raise(play, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                 Assert.Equal(ParamLists.dicTitle[a].m_Duration, NativeMethods.DvdMark_GetDuration());
 
                 Assert.True(TestEnv.Pump(() => NativeMethods.DvdMark_GetDuration() == ParamLists.dicTitle[b].m_Duration));

@@ -106,7 +106,28 @@ namespace DVDMaker.Tests
         /// <summary>A click as the user makes it: the control's own OnClick.</summary>
         public static void Click(Control c)
         {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+            Raise(c, "OnClick", EventArgs.Empty);
+        }
+
+        /// <summary>The control's own handler of an input event (OnClick, OnMouseDown, …), as the user raises it.</summary>
+        public static void Raise(Control c, string on, EventArgs e)
+        {
+            typeof(Control).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+        }
+
+        /// <summary>Runs the steps once on the UI thread as soon as a form of that type shows (a modal one too).</summary>
+        public static void WhenShown<T>(Action<T> steps) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null) return;
+                timer.Stop();
+                steps(form);
+            };
+            timer.Start();
         }
     }
 }
