@@ -321,11 +321,11 @@ namespace daltavik.Controls
 
         private static int LoWord(Int32 number)
         {
-            // Low words above 3000 (0xBB8) are read as negative by subtracting 0xFFFF. Example:
-            // 0xFFFE gives -1, 0xFFFF gives 0, and 100 stays 100.
+            // The low word is signed: above 0x7FFF it is read as negative by subtracting 0x10000.
+            // Example: 0xFFFE gives -2, 0xFFFF gives -1, and 100 stays 100.
             if (((number & 0xffff) <= 0xffff) &&
-                ((number & 0xffff) > 0xBB8))
-                return (number & 0xffff) - 0xffff;
+                ((number & 0xffff) > 0x7FFF))
+                return (number & 0xffff) - 0x10000;
             else
                 return (number & 0xffff);
         }
@@ -353,8 +353,8 @@ namespace daltavik.Controls
                     if (b_MouseDown)
                     {
                         //获取客户区坐标
-                        cxClient = LoWord((Int32)m.LParam);
-                        cyClient = HiWord((Int32)m.LParam);
+                        cxClient = LoWord((Int32)m.LParam.ToInt64());
+                        cyClient = HiWord((Int32)m.LParam.ToInt64());
                         M = new Point(cxClient, cyClient);
                         //转换为屏幕坐标
                         M = this.PointToScreen(M);
@@ -379,7 +379,8 @@ namespace daltavik.Controls
                         MouDown(this, PS);
                     }
                     // The snapshot is taken after the MouDown handlers have run, so it shows any
-                    // change they make. A new bitmap is made on every press.
+                    // change they make. A new bitmap is made on every press, and the last one released.
+                    if (BackImg != null) BackImg.Dispose();
                     BackImg = new Bitmap(this.Width,this.Height) ; //计算窗体的背景大小，画出控件图像
                     this.DrawToBitmap(BackImg, new Rectangle(0, 0, this.Width,this.Height));
                   
@@ -389,7 +390,7 @@ namespace daltavik.Controls
                     b_MouseDown = false;
                     ReleaseCapture();
                          
-                    P = new Point(LoWord((Int32)m.LParam), HiWord((Int32)m.LParam));
+                    P = new Point(LoWord((Int32)m.LParam.ToInt64()), HiWord((Int32)m.LParam.ToInt64()));
                     Point PSS = this.PointToScreen(P);
                     if (MouUp != null)
                     {
