@@ -94,7 +94,7 @@ namespace daltavik.Controls
         }
 
         /// <summary>
-        /// 根据展开的子项来调整item的高度和位置
+        /// 根据展开的子项来调整item的宽度、高度和位置
         /// </summary>
         /// <param name="sender"></param>
         private void bar_OnExpanded(CustomSideBarItem sender)
@@ -108,6 +108,7 @@ namespace daltavik.Controls
             for (int i = 0; i < PanelSideBarItem.Controls.Count; i++)
             {
                 CustomSideBarItem bar = PanelSideBarItem.Controls[i] as CustomSideBarItem;
+                bar.Width = PanelSideBarItem.Width - 2;
                 bar.Top = top;
                 if (!bar.Equals(sender))
                 {
