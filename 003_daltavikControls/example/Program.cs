@@ -44,14 +44,13 @@ namespace daltavik.Controls.Example
             for (int i = 0; i < formats.Length; i++)
             {
                 NewRadioButton radio = new NewRadioButton { Text = formats[i], Checked = i == 0, checkRadioBtn = check, UnCheckRadioBtn = uncheck };
-                radio.SetBounds(x, 12 + i * 28, 24, 24);
+                radio.SetBounds(x, 12 + i * 28, 80, 24);
                 radio.CheckedChanged += delegate(object sender, EventArgs e)
                 {
                     NewRadioButton r = (NewRadioButton)sender;
                     if (r.Checked) status.Text = "Radio: " + r.Text + " checked";
                 };
                 this.Controls.Add(radio);
-                this.Controls.Add(new Label { Text = formats[i], Location = new Point(x + 26, 16 + i * 28), AutoSize = true });
             }
 
             // 标题列表：音轨按钮打开音轨菜单，选择后 MediaItemInfoChanged

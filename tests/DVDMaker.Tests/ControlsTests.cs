@@ -4,12 +4,13 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using daltavik.Controls;
+using daltavik.Controls.EditControls;
 using Xunit;
 
 namespace DVDMaker.Tests
 {
     /// <summary>
-    /// The controls library 003: the side bar's layout, the audio stream menu of a title, the seek bar.
+    /// The controls library 003: the side bar's layout, the radio button, the audio stream menu of a title, the seek bar.
     /// </summary>
     public class ControlsTests
     {
@@ -31,6 +32,32 @@ namespace DVDMaker.Tests
             Assert.False(a.IsExpand);
             Assert.Equal(new[] { 20, h - 42, 20 }, new[] { a.Height, b.Height, c.Height });
             Assert.Equal(new[] { 0, 20, h - 22 }, new[] { a.Top, b.Top, c.Top });
+
+            // A wider panel widens every bar with it (1 px inset on each side).
+            sideBar.Width += 60;
+            Assert.Equal(new[] { a.Parent.Width - 2, a.Parent.Width - 2, a.Parent.Width - 2 }, new[] { a.Width, b.Width, c.Width });
+        }
+
+        [Fact]
+        public void RadioButton_DrawsItsText_AndPaintsEachStateWithoutItsImages()
+        {
+            NewRadioButton radio = new NewRadioButton { Text = "PAL", Size = new Size(80, 24), BackColor = Color.White };
+            Bitmap bmp = new Bitmap(80, 24);
+            // Hovered, disabled and checked with no image sets, then an unchecked set without its normal image.
+            TestEnv.Raise(radio, "OnMouseEnter", System.EventArgs.Empty);
+            radio.DrawToBitmap(bmp, new Rectangle(0, 0, 80, 24));
+            radio.Enabled = false;
+            radio.DrawToBitmap(bmp, new Rectangle(0, 0, 80, 24));
+            radio.Enabled = true;
+            TestEnv.Raise(radio, "OnMouseLeave", System.EventArgs.Empty);
+            radio.Checked = true;
+            radio.DrawToBitmap(bmp, new Rectangle(0, 0, 80, 24));
+            radio.Checked = false;
+            radio.UnCheckRadioBtn = new CustControls.ControlImageB();
+            radio.DrawToBitmap(bmp, new Rectangle(0, 0, 80, 24));
+
+            // The text stands right of the 21 px image column.
+            Assert.Contains(Enumerable.Range(21 * 24, 59 * 24), i => bmp.GetPixel(i / 24, i % 24).GetBrightness() < 0.5);
         }
 
         [Fact]

@@ -149,22 +149,21 @@ namespace daltavik.Controls.EditControls
             // Paints over the clip area with BackColor so that what base.OnPaint drew does not
             // show around the state image.
             g.FillRectangle(mybrush, pevent.ClipRectangle);
+            mybrush.Dispose();
 
             Point pt;
             // Centres the image vertically with a 1 px downward nudge. Example: height 24 with a
-            // 13 px image gives y = (24 - 13) / 2 + 1 = 6. Without an unchecked image set, y is
+            // 13 px image gives y = (24 - 13) / 2 + 1 = 6. Without an unchecked normal image, y is
             // fixed at 5.
-            if (UnCheckRadioBtn != null)
+            if (UnCheckRadioBtn != null && UnCheckRadioBtn.Normal != null)
             { pt = new Point(0, (this.Height - UnCheckRadioBtn.Normal.Height) / 2 + 1); }
             else
             { pt = new Point(0, 5); }
 
 
 
-            // Disabled takes priority, then hover plus pressed, then hover, then normal. Normal
-            // and Disabled images may be null and are then skipped. MouseOn and MouseDown are
-            // drawn without a check, so both image sets need them whenever the control can be
-            // hovered.
+            // Disabled takes priority, then hover plus pressed, then hover, then normal. An image
+            // set or image that is null is skipped.
             if (!Checked)
             {
 
@@ -176,11 +175,13 @@ namespace daltavik.Controls.EditControls
                     {
                         if (IsDown)
                         {
-                            g.DrawImage(this.UnCheckRadioBtn.MouseDown, pt.X, pt.Y);
+                            if (UnCheckRadioBtn != null && UnCheckRadioBtn.MouseDown != null)
+                                g.DrawImage(this.UnCheckRadioBtn.MouseDown, pt.X, pt.Y);
                         }
                         else
                         {
-                            g.DrawImage(this.UnCheckRadioBtn.MouseOn, pt.X, pt.Y);
+                            if (UnCheckRadioBtn != null && UnCheckRadioBtn.MouseOn != null)
+                                g.DrawImage(this.UnCheckRadioBtn.MouseOn, pt.X, pt.Y);
                         }
                     }
                     else
@@ -193,7 +194,7 @@ namespace daltavik.Controls.EditControls
                 }
                 else
                 {
-                    if (UnCheckRadioBtn.Disabled != null)
+                    if (UnCheckRadioBtn != null && UnCheckRadioBtn.Disabled != null)
                     { g.DrawImage(UnCheckRadioBtn.Disabled, pt.X, pt.Y); }
                 }
             }
@@ -208,22 +209,24 @@ namespace daltavik.Controls.EditControls
                     {
                         if (IsDown)
                         {
-                            g.DrawImage(checkRadioBtn.MouseDown, pt.X, pt.Y);
+                            if (checkRadioBtn != null && checkRadioBtn.MouseDown != null)
+                                g.DrawImage(checkRadioBtn.MouseDown, pt.X, pt.Y);
                         }
                         else
                         {
-                            g.DrawImage(checkRadioBtn.MouseOn, pt.X, pt.Y);
+                            if (checkRadioBtn != null && checkRadioBtn.MouseOn != null)
+                                g.DrawImage(checkRadioBtn.MouseOn, pt.X, pt.Y);
                         }
                     }
                     else
                     {
-                        if (checkRadioBtn.Normal != null)
+                        if (checkRadioBtn != null && checkRadioBtn.Normal != null)
                         { g.DrawImage(checkRadioBtn.Normal, pt.X, pt.Y); }
                     }
                 }
                 else
                 {
-                    if (checkRadioBtn.Disabled != null)
+                    if (checkRadioBtn != null && checkRadioBtn.Disabled != null)
                     { g.DrawImage(checkRadioBtn.Disabled, pt.X, pt.Y); }
                 }
 
@@ -260,6 +263,8 @@ namespace daltavik.Controls.EditControls
 
                PointF textLocation = stringRect.Location;
                textLocation.X = stringRect.X;
+               g.DrawString(str, this.Font, mybrushTemp, textLocation);
+               mybrushTemp.Dispose();
            }
            
 
