@@ -453,7 +453,7 @@ namespace daltavik.client.DVDCreater
             _IsMouseDownLeft = true;
             _oXClickedLeft = e.X;
             ProgressBar_Scoll.Stop();
-            if (decoderPtr != IntPtr.Zero)
+            if (ParamLists.Playerstatus == ParamLists.PlayerStatus.Playing)
             {
                 NativeMethods.DvdMark_Pause();
             }
@@ -536,9 +536,9 @@ namespace daltavik.client.DVDCreater
             _IsMouseDownRight = true;
             _oXClickedRight = e.X;
             ProgressBar_Scoll.Stop();
-            if (decoderPtr != IntPtr.Zero)
+            if (ParamLists.Playerstatus == ParamLists.PlayerStatus.Playing)
             {
-                NativeMethods.DecoderPause(decoderPtr);
+                NativeMethods.DvdMark_Pause();
             }
         }
 
@@ -675,7 +675,10 @@ namespace daltavik.client.DVDCreater
                 ParamLists.isClip = true;
                 currCustomMenuIten.FileDuration = ParamLists.endTime - ParamLists.startTime;
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MsgBox.Show("Information", "\r\n\r\n" + ex.Message, MsgButtons.OK);
+            }
         }
         private void GetNewFilePic(object o)
         {
@@ -765,6 +768,9 @@ namespace daltavik.client.DVDCreater
                 IntPtr ifile = Marshal.StringToHGlobalUni(filePath);
                 IntPtr ofile = Marshal.StringToHGlobalUni(FilePath);
                 NativeMethods.GetMediaInfo2(ifile, ofile, out decoderPtr, (long)ParamLists.startTime * ConstRate);
+                Marshal.FreeHGlobal(ifile);
+                Marshal.FreeHGlobal(ofile);
+                NativeMethods.DecoderDestroy(decoderPtr);
                 if (File.Exists(FilePath))
                 {
                     int index = ParamLists.listThumbnail.IndexOf(ParamLists.dicTitle[filePath].m_Thumbnail);
@@ -777,7 +783,8 @@ namespace daltavik.client.DVDCreater
                     oldTitelInfo.m_Thumbnail = FilePath;
                     ParamLists.dicTitle[filePath] = oldTitelInfo;
                     ParamLists.listThumbnail.Insert(index, FilePath);
-                    currCustomMenuIten.Thumbnail = new Bitmap(Image.FromFile(@FilePath), new Size(41, 30));
+                    using (Image image = Image.FromFile(@FilePath))
+                        currCustomMenuIten.Thumbnail = new Bitmap(image, new Size(41, 30));
                     currCustomMenuIten.ThumbnailPath = FilePath;
                     currCustomMenuIten.Originalbmp = new Bitmap(FilePath);
                     if (ParamLists.DicTitleImage.ContainsKey(filePath))
@@ -820,7 +827,7 @@ namespace daltavik.client.DVDCreater
             int lOption = Marshal.SizeOf(option);
             option.cbSize = lOption;
             var converterOption = Marshal.AllocHGlobal(lOption);
-            Marshal.StructureToPtr(option, converterOption, true);
+            Marshal.StructureToPtr(option, converterOption, false);
 
 
 
@@ -836,23 +843,28 @@ namespace daltavik.client.DVDCreater
 
             var pProcessor = NativeMethods.VideoConverter_CreateConverterObj();
             int ret = NativeMethods.VideoConverter_ConvertOnCurThread(pProcessor, itemPtr, 1, converterOption, IntPtr.Zero, 500, 480, IntPtr.Zero);
+            Marshal.FreeHGlobal(itemPtr);
+            Marshal.FreeHGlobal(converterOption);
             if (ret == 0)
             {
-                var dicFilePic = ParamLists.DicFilePic.SingleOrDefault(k => k.Key == filePath);
-                string temp = dicFilePic.ToString() == "[, ]" ? null : dicFilePic.Value.ToString();
-                if (temp == null)
+                lock (ParamLists.DicFilePic)
                 {
-                    while (Forms.UsingDicFilePic > 0)
+                    var dicFilePic = ParamLists.DicFilePic.SingleOrDefault(k => k.Key == filePath);
+                    string temp = dicFilePic.ToString() == "[, ]" ? null : dicFilePic.Value.ToString();
+                    if (temp == null)
                     {
-                        Thread.Sleep(1);
+                        while (Forms.UsingDicFilePic > 0)
+                        {
+                            Thread.Sleep(1);
+                        }
+                        Forms.UsingDicFilePic++;
+                        if (ParamLists.DicFilePic.ContainsKey(filePath))
+                        {
+                            ParamLists.DicFilePic.Remove(filePath);
+                        }
+                        ParamLists.DicFilePic.Add(filePath, opath);
+                        Forms.UsingDicFilePic--;
                     }
-                    Forms.UsingDicFilePic++;
-                    if (ParamLists.DicFilePic.ContainsKey(filePath))
-                    {
-                        ParamLists.DicFilePic.Remove(filePath);
-                    }
-                    ParamLists.DicFilePic.Add(filePath, opath);
-                    Forms.UsingDicFilePic--;
                 }
             }
         }
@@ -892,9 +904,10 @@ namespace daltavik.client.DVDCreater
                     Item.FadeIn_length = 0;
                     int lItem = Marshal.SizeOf(Item);
                     IntPtr itemPtr = Marshal.AllocHGlobal(lItem);
-                    Marshal.StructureToPtr(Item, itemPtr, true);
+                    Marshal.StructureToPtr(Item, itemPtr, false);
 
                     NativeMethods.VideoConverter_Render(itemPtr, Player_Panel.Handle, Player_Panel.Width, Player_Panel.Height, 1, IntPtr.Zero, Player_Panel.Width, Player_Panel.Height);
+                    Marshal.FreeHGlobal(itemPtr);
                     int PlayMediaStartPos = 0;
                     var k = ParamLists.dicClipVideo.SingleOrDefault(p => p.Key == ParamLists.fileStr);
                     string[] temp = k.ToString() == "[, ]" ? null : k.Value.ToString().Split('|');
@@ -1009,7 +1022,8 @@ namespace daltavik.client.DVDCreater
         /// <param name="e"></param>
         private void panel_LeftRight_Paint(object sender, PaintEventArgs e)
         {
-            this.panel_LeftRight.CreateGraphics().DrawLine(new Pen(Color.Blue, 2)
+            using (Pen pen = new Pen(Color.Blue, 2))
+                e.Graphics.DrawLine(pen
                        , new Point(this.LeftButtom_IB.Right, this.LeftButtom_IB.Height / 2),
                        new Point(RightButtom_IB.Left, this.LeftButtom_IB.Height / 2));
         }

@@ -279,13 +279,10 @@ namespace daltavik.client.DVDCreater
                 IntPtr pProcessor = NativeMethods.VideoConverter_CreateConverterObj();
                 if (NativeMethods.VideoConverter_ConvertOnCurThread(pProcessor, itemPtr, 1, converterOption, IntPtr.Zero, 500, 480, IntPtr.Zero) == 0)
                 {
-                    while (Forms.UsingDicFilePic > 0)
+                    lock (ParamLists.DicFilePic)
                     {
-                        Thread.Sleep(1);
+                        ParamLists.DicFilePic[file] = opath;
                     }
-                    Forms.UsingDicFilePic++;
-                    ParamLists.DicFilePic[file] = opath;
-                    Forms.UsingDicFilePic--;
                 }
             }
             catch (ThreadInterruptedException)

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using daltavik.client.DVDCreater;
 using daltavik.Controls;
+using daltavik.Controls.ffPlayer;
 using Xunit;
 
 namespace DVDMaker.Tests
@@ -43,11 +44,20 @@ namespace DVDMaker.Tests
             MainForm form = new MainForm();
             string oldThumbnail = null;
             System.Drawing.Image oldImage = null;
+            long pressedAt = -1, draggedAt = -2;
 
             CustomMenuItem item = Trim(form, video, clip =>
             {
                 oldThumbnail = ParamLists.dicTitle[video].m_Thumbnail;
                 oldImage = ParamLists.DicTitleImage[video];
+                // Pressing the start marker while the title plays pauses it.
+                Control marker = clip.Controls.Find("LeftButtom_IB", true)[0];
+                MouseEventArgs press = new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0);
+                TestEnv.Raise(marker, "OnMouseDown", press);
+                pressedAt = NativeMethods.DvdMark_GetCurrentTime();
+                System.Threading.Thread.Sleep(300);
+                draggedAt = NativeMethods.DvdMark_GetCurrentTime();
+                TestEnv.Raise(marker, "OnMouseUp", press);
                 SeekAndPause(clip, 5);
                 TestEnv.Click(TestEnv.Find(clip, "Set Start"));
                 SeekAndPause(clip, 12);
@@ -55,6 +65,7 @@ namespace DVDMaker.Tests
                 TestEnv.Click(TestEnv.Find(clip, "OK"));
             });
 
+            Assert.Equal(pressedAt, draggedAt);
             Assert.Equal(7, item.FileDuration);
             // The worker makes the thumbnail, then the frames (7 s at 10 a second, in place of the first 30 s).
             Assert.True(TestEnv.Pump(() => ParamLists.dicTitle[video].m_Thumbnail != oldThumbnail, 30000));
