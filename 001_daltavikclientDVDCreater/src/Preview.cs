@@ -571,7 +571,7 @@ namespace daltavik.client.DVDCreater
         {
             double NowFileEndTimes = 0;
             double NowFileStartTimes = 0;
-            int iRender = 0;
+            int iRender = -1;
             // This also covers the automatic advance from MSG_RENDER_END after the last title in
             // the run.
             if (Vieoindex > this.EndFilePathIndex || Vieoindex == ParamLists.dicMediaItem.Count)
@@ -599,21 +599,23 @@ namespace daltavik.client.DVDCreater
                         MediaItem item = ParamLists.dicMediaItem[ParamLists.dicTitleString[Vieoindex]];
                         int itemsize = Marshal.SizeOf(item);
                         IntPtr pvalue = Marshal.AllocHGlobal(itemsize);
-                        Marshal.StructureToPtr(item, pvalue, true);
+                        Marshal.StructureToPtr(item, pvalue, false);
                         iRender = NativeMethods.VideoConverter_Render(pvalue, Player_Panel.Handle, Player_Panel.Width, Player_Panel.Height, 1, IntPtr.Zero, Player_Panel.Width, Player_Panel.Height);
+                        Marshal.FreeHGlobal(pvalue);
                     }
                     else
                     {
                         NowFileEndTimes = Convert.ToDouble(value[1]);
                         NowFileStartTimes = Convert.ToDouble(value[0]);
                         MediaItem item = ParamLists.dicMediaItem[ParamLists.dicTitleString[Vieoindex]];
-                        item.MediaStartPos = (long)NowFileStartTimes * 1000000;
-                        item.MediaEndPos = (long)NowFileEndTimes * 1000000;
+                        item.MediaStartPos = (long)(NowFileStartTimes * 1000000);
+                        item.MediaEndPos = (long)(NowFileEndTimes * 1000000);
                         int itemsize = Marshal.SizeOf(item);
                         //非托管内存中分配一块itemsize大小的内存
                         IntPtr pvalue = Marshal.AllocHGlobal(itemsize);
-                        Marshal.StructureToPtr(item, pvalue, true);
+                        Marshal.StructureToPtr(item, pvalue, false);
                         iRender = NativeMethods.VideoConverter_Render(pvalue, Player_Panel.Handle, Player_Panel.Width, Player_Panel.Height, 1, IntPtr.Zero, Player_Panel.Width, Player_Panel.Height);
+                        Marshal.FreeHGlobal(pvalue);
                         NowDuration_Label.Text = ParamLists.returnFullTimes(0) + "/" + ParamLists.returnFullTimes(0);
                     }
                 }
@@ -928,6 +930,14 @@ namespace daltavik.client.DVDCreater
                 UtilityHelper.ButtonInfo[] videoBTItem = objMenu.videoBTItem;
                 UtilityHelper.ButtonInfo[] navBTItem = objMenu.navBTItem;
 
+                // 旧页面的图片框连同它们的蒙板和外框一起释放
+                foreach (PictureBox old in picture_BackGround.Controls.OfType<PictureBox>().ToArray())
+                {
+                    Bitmap bmp;
+                    if (maskImages.TryGetValue(old, out bmp)) { bmp.Dispose(); maskImages.Remove(old); }
+                    if (frameImages.TryGetValue(old, out bmp)) { bmp.Dispose(); frameImages.Remove(old); }
+                    old.Dispose();
+                }
                 picture_BackGround.Controls.Clear();
 
                 // A path containing ':' is treated as absolute. Any other path is resolved under
@@ -1010,11 +1020,13 @@ namespace daltavik.client.DVDCreater
                             {
                                 picBtn.AccessibleDescription = navBTItem[i].imageName.Trim().ToString();
                                 Image imageBtn = Image.FromFile(navBTItem[i].imageName.Trim().ToString());
+                                imageBtn.Dispose();
                             }
                             else
                             {
                                 picBtn.AccessibleDescription = ParamLists.templetePath + Path.DirectorySeparatorChar + navBTItem[i].imageName.Trim().Replace('/', Path.DirectorySeparatorChar);
                                 Image imageBtn = Image.FromFile(ParamLists.templetePath + Path.DirectorySeparatorChar + navBTItem[i].imageName.Trim().Replace('/', Path.DirectorySeparatorChar));
+                                imageBtn.Dispose();
                             }
                             // The "Btn" prefix is how CreatePicTimer tells navigation buttons
                             // apart from video thumbnails. Video thumbnail names must therefore
@@ -1128,6 +1140,7 @@ namespace daltavik.client.DVDCreater
             {
                 SolidBrush sb = new SolidBrush(Color.Transparent);
                 e.Graphics.FillRectangle(sb, 0, 0, pic.Width - 1, pic.Height - 1);
+                sb.Dispose();
             }
 
             // ImageUtility画质优化 ---
@@ -1145,7 +1158,10 @@ namespace daltavik.client.DVDCreater
             Bitmap vv = (Bitmap)Image.FromFile(sImage[1]);
 
 
-            Bitmap bb = ImageUtility.PrepareMaskedImage(ImageUtility.Create32bppImageAndClearAlpha(ImageUtility.ThumbAsJPG(vv, vm.Width, vm.Height)), ImageUtility.Create32bppImageAndClearAlpha(vm));
+            Bitmap vt = ImageUtility.ThumbAsJPG(vv, vm.Width, vm.Height);
+            Bitmap vt32 = ImageUtility.Create32bppImageAndClearAlpha(vt);
+            Bitmap vm32 = ImageUtility.Create32bppImageAndClearAlpha(vm);
+            Bitmap bb = ImageUtility.PrepareMaskedImage(vt32, vm32);
             // combination frame and mask.
             Graphics bbg = Graphics.FromImage(bb);
             bbg.DrawImage(vf, 0, 0, bb.Width, bb.Height);
@@ -1155,6 +1171,9 @@ namespace daltavik.client.DVDCreater
 
             // release resorce ------
             vv.Dispose();
+            vt.Dispose();
+            vt32.Dispose();
+            vm32.Dispose();
             bb.Dispose();
             bbg.Dispose();
         }
@@ -1174,11 +1193,14 @@ namespace daltavik.client.DVDCreater
                 e.Graphics.FillRectangle(br, e.ClipRectangle);
                 Pen pen = new Pen(Color.FromArgb(95, 139, 180), 1);
                 e.Graphics.DrawRectangle(pen, 0, 0, pic.Width - 1, pic.Height - 1);
+                br.Dispose();
+                pen.Dispose();
             }
             else
             {
                 SolidBrush sb = new SolidBrush(Color.Transparent);
                 e.Graphics.FillRectangle(sb, 0, 0, pic.Width, pic.Height);
+                sb.Dispose();
             }
             if (Convert.ToBoolean(pic.AccessibleName))
             {
@@ -1187,6 +1209,8 @@ namespace daltavik.client.DVDCreater
 
                 Pen pen = new Pen(Color.FromArgb(95, 139, 180), 1);
                 e.Graphics.DrawRectangle(pen, 0, 0, pic.Width - 1, pic.Height - 1);
+                sb.Dispose();
+                pen.Dispose();
             }
 
             Image img = Image.FromFile((sender as PictureBox).AccessibleDescription);
@@ -1198,6 +1222,7 @@ namespace daltavik.client.DVDCreater
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
 
             g.DrawImage(img, 0, 0, ((PictureBox)sender).Width , ((PictureBox)sender).Height);
+            img.Dispose();
         }
 
         private void picBtn_MouseUp(object sender, MouseEventArgs e)
@@ -1270,8 +1295,9 @@ namespace daltavik.client.DVDCreater
                     int itemsize = Marshal.SizeOf(item);
                     //非托管内存中分配一块itemsize大小的内存
                     IntPtr pvalue = Marshal.AllocHGlobal(itemsize);
-                    Marshal.StructureToPtr(item, pvalue, true);
+                    Marshal.StructureToPtr(item, pvalue, false);
                     iRender = NativeMethods.VideoConverter_Render(pvalue, Player_Panel.Handle, Player_Panel.Width, Player_Panel.Height, 1, IntPtr.Zero, Player_Panel.Width, Player_Panel.Height);
+                    Marshal.FreeHGlobal(pvalue);
 
                 }
                 else
@@ -1279,16 +1305,16 @@ namespace daltavik.client.DVDCreater
                     NowFileEndTimes = Convert.ToDouble(value[1]);
                     NowFileStartTimes = Convert.ToDouble(value[0]);
                     MediaItem item = ParamLists.dicMediaItem[ParamLists.dicTitleString[StartFilePathIndex]];
-                    // Positions are passed to the decoder in units of 1,000,000 per second. The
-                    // cast binds before the multiply, so "12.5|30" becomes 12,000,000 to
-                    // 30,000,000.
-                    item.MediaStartPos = (long)NowFileStartTimes * 1000000;
-                    item.MediaEndPos = (long)NowFileEndTimes * 1000000;
+                    // Positions are passed to the decoder in units of 1,000,000 per second, so
+                    // "12.5|30" becomes 12,500,000 to 30,000,000.
+                    item.MediaStartPos = (long)(NowFileStartTimes * 1000000);
+                    item.MediaEndPos = (long)(NowFileEndTimes * 1000000);
                     int itemsize = Marshal.SizeOf(item);
                     //非托管内存中分配一块itemsize大小的内存
                     IntPtr pvalue = Marshal.AllocHGlobal(itemsize);
-                    Marshal.StructureToPtr(item, pvalue, true);
+                    Marshal.StructureToPtr(item, pvalue, false);
                     iRender = NativeMethods.VideoConverter_Render(pvalue, Player_Panel.Handle, Player_Panel.Width, Player_Panel.Height, 1, IntPtr.Zero, Player_Panel.Width, Player_Panel.Height);
+                    Marshal.FreeHGlobal(pvalue);
 
                 }
 
@@ -1377,7 +1403,7 @@ namespace daltavik.client.DVDCreater
                 else
                 {
                     this.strR = "+";
-                    if (NowFrame != ParamLists.MenuInfo.Count)
+                    if (NowFrame + 1 < ParamLists.MenuInfo.Count)
                     {
                         this.NowFrame++;
                         Pre_IB.Enabled = true;
@@ -1424,6 +1450,8 @@ namespace daltavik.client.DVDCreater
                  IntPtr pText = Marshal.StringToHGlobalUni(str);
                  IntPtr pText1 = Marshal.StringToHGlobalUni(Thumbnail);
                  int iGetInfo = NativeMethods.GetMediaInfo(pText, pText1, out pInfo, 1);
+                 Marshal.FreeHGlobal(pText);
+                 Marshal.FreeHGlobal(pText1);
                  if (iGetInfo == 0)
                  {
 
@@ -1454,7 +1482,7 @@ namespace daltavik.client.DVDCreater
                      int itemsize = Marshal.SizeOf(item);
                      //非托管内存中分配一块itemsize大小的内存
                      IntPtr pvalue = Marshal.AllocHGlobal(itemsize);
-                     Marshal.StructureToPtr(item, pvalue, true);
+                     Marshal.StructureToPtr(item, pvalue, false);
                      try
                      {
                          int iRender = NativeMethods.VideoConverter_Render(pvalue, Player_Panel.Handle, Player_Panel.Width, Player_Panel.Height, 1, IntPtr.Zero, Player_Panel.Width, Player_Panel.Height);
@@ -1468,6 +1496,7 @@ namespace daltavik.client.DVDCreater
                          MessageBox.Show(ex.Message);
                          this.Close();
                      }
+                     Marshal.FreeHGlobal(pvalue);
                  }
              }
         }
@@ -1511,9 +1540,10 @@ namespace daltavik.client.DVDCreater
                 int itemsize = Marshal.SizeOf(item);
                 //非托管内存中分配一块itemsize大小的内存
                 IntPtr pvalue = Marshal.AllocHGlobal(itemsize);
-                Marshal.StructureToPtr(item, pvalue, true);
+                Marshal.StructureToPtr(item, pvalue, false);
 
                 iRender = NativeMethods.VideoConverter_Render(pvalue, Player_Panel.Handle, Player_Panel.Width, Player_Panel.Height, 1, IntPtr.Zero, Player_Panel.Width, Player_Panel.Height);
+                Marshal.FreeHGlobal(pvalue);
 
             }
             else
@@ -1525,14 +1555,15 @@ namespace daltavik.client.DVDCreater
                 // value 18.
                 NowFileDurationTimes = Convert.ToInt32(NowFileEndTimes - NowFileStartTimes);
                 MediaItem item = ParamLists.dicMediaItem[ParamLists.dicTitleString[NowVieo]];
-                item.MediaStartPos = (long)NowFileStartTimes * 1000000;
-                item.MediaEndPos = (long)NowFileEndTimes * 1000000;
+                item.MediaStartPos = (long)(NowFileStartTimes * 1000000);
+                item.MediaEndPos = (long)(NowFileEndTimes * 1000000);
                 int itemsize = Marshal.SizeOf(item);
                 //非托管内存中分配一块itemsize大小的内存
                 IntPtr pvalue = Marshal.AllocHGlobal(itemsize);
-                Marshal.StructureToPtr(item, pvalue, true);
+                Marshal.StructureToPtr(item, pvalue, false);
 
                 iRender = NativeMethods.VideoConverter_Render(pvalue, Player_Panel.Handle, Player_Panel.Width, Player_Panel.Height, 1, IntPtr.Zero, Player_Panel.Width, Player_Panel.Height);
+                Marshal.FreeHGlobal(pvalue);
 
             }
             if (iRender == 0)
@@ -1680,6 +1711,7 @@ namespace daltavik.client.DVDCreater
         private void UpdateImageForBackGround()
         {
             this.picture_BackGround.SizeMode = PictureBoxSizeMode.StretchImage;
+            if (this.picture_BackGround.Image != null) this.picture_BackGround.Image.Dispose();
             if (File.Exists(this.picture_BackGround.AccessibleDescription))
             {
                 Image inImage = Image.FromFile(this.picture_BackGround.AccessibleDescription);

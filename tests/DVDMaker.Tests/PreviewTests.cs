@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
@@ -53,6 +54,16 @@ namespace DVDMaker.Tests
                 TestEnv.Click(TestEnv.Find(preview, "Next"));
                 Assert.True(TestEnv.Pump(() => Thumbnails(preview).Length == 3));
                 Assert.Equal(files.Skip(4), Thumbnails(preview).Select(p => Convert.ToString(p.Tag).Split('|')[1]).OrderBy(f => f));
+
+                // On the last page the template's next button keeps the page: no error box comes up.
+                List<string> errors = TestEnv.Answer("OK");
+                PictureBox next = canvas.Controls.OfType<PictureBox>().Single(p => p.AccessibleDescription.Contains("nextBtn"));
+                TestEnv.Raise(next, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                TestEnv.Pump(() => errors.Count > 0, 1000);
+                Assert.Empty(errors);
+                errors.Add("");   // the answer is not wanted any more
+                TestEnv.Click(TestEnv.Find(preview, "Previous"));
+                Assert.True(TestEnv.Pump(() => Thumbnails(preview).Length == 4));
             });
         }
 
