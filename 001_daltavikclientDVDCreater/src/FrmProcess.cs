@@ -104,6 +104,7 @@ namespace daltavik.client.DVDCreater
             System.Drawing.Drawing2D.GraphicsPath myPath = new System.Drawing.Drawing2D.GraphicsPath();
             myPath.AddPolygon(pt);
             sender.Region = new Region(myPath);
+            myPath.Dispose();
         }
     }
 }
