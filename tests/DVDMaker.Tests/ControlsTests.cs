@@ -10,7 +10,7 @@ using Xunit;
 namespace DVDMaker.Tests
 {
     /// <summary>
-    /// The controls library 003: the side bar's layout, the radio button, the audio stream menu of a title, the seek bar.
+    /// The controls library: the side bar's layout, the radio button, the audio stream menu of a title, the seek bar.
     /// </summary>
     public class ControlsTests
     {
