@@ -14,7 +14,7 @@ namespace PublicUntility
         /// <summary>
         /// 缩放后的副本, w x h。
         /// </summary>
-        public static Bitmap ThumbAsJPG(Bitmap image, int w, int h)
+        public static Bitmap ScaleImage(Bitmap image, int w, int h)
         {
             Bitmap thumb = new Bitmap(w, h, PixelFormat.Format32bppArgb);
             using (Graphics g = Graphics.FromImage(thumb))
@@ -50,7 +50,7 @@ namespace PublicUntility
         public static Bitmap PrepareMaskedImage(Bitmap image, Bitmap mask)
         {
             Bitmap bm = Create32bppImageAndClearAlpha(image);
-            Bitmap m = (mask.Width == bm.Width && mask.Height == bm.Height) ? mask : ThumbAsJPG(mask, bm.Width, bm.Height);
+            Bitmap m = (mask.Width == bm.Width && mask.Height == bm.Height) ? mask : ScaleImage(mask, bm.Width, bm.Height);
             byte[] px = ReadPixels(bm);
             byte[] mp = ReadPixels(m);
             for (int i = 0; i < px.Length; i += 4)
@@ -64,7 +64,7 @@ namespace PublicUntility
         /// 蒙板预处理 (in place): 透明的部分变黑, 所以 alpha 清掉以后它们仍然是透明的 (亮度乘以 alpha)。
         /// 没有 alpha 的图片不用处理。
         /// </summary>
-        public static void ooBm(Bitmap mask)
+        public static void PremultiplyAlpha(Bitmap mask)
         {
             if (!Image.IsAlphaPixelFormat(mask.PixelFormat))
                 return;

@@ -1158,7 +1158,7 @@ namespace daltavik.client.DVDCreater
             Bitmap vv = (Bitmap)Image.FromFile(sImage[1]);
 
 
-            Bitmap vt = ImageUtility.ThumbAsJPG(vv, vm.Width, vm.Height);
+            Bitmap vt = ImageUtility.ScaleImage(vv, vm.Width, vm.Height);
             Bitmap vt32 = ImageUtility.Create32bppImageAndClearAlpha(vt);
             Bitmap vm32 = ImageUtility.Create32bppImageAndClearAlpha(vm);
             Bitmap bb = ImageUtility.PrepareMaskedImage(vt32, vm32);
@@ -1730,7 +1730,7 @@ namespace daltavik.client.DVDCreater
             string[] sImage = pic.Name.Split('|');
 
             Bitmap inMask = (Bitmap)Image.FromFile(Convert.ToString(sImage[0]));
-            ImageUtility.ooBm(inMask);
+            ImageUtility.PremultiplyAlpha(inMask);
             if (maskImages.ContainsKey(pic))
             {
                 maskImages.Remove(pic);
