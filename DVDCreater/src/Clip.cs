@@ -23,15 +23,6 @@ namespace daltavik.client.DVDCreater
         private const int MSG_RENDER_END = 2026;
         private const long ConstRate = 1000000;
         private const int LeftWidth = 27;
-        private const int HTCAPTION = 2;
-        private const int HTLEFT = 10;
-        private const int HTRIGHT = 11;
-        private const int HTTOP = 12;
-        private const int HTTOPLEFT = 13;
-        private const int HTTOPRIGHT = 14;
-        private const int HTBOTTOM = 15;
-        private const int HTBOTTOMLEFT = 16;
-        private const int HTBOTTOMRIGHT = 17;
         private IntPtr decoderPtr = IntPtr.Zero;
         private bool _IsResize = false;
         private bool _IsMouseDownLeft = false;
@@ -128,7 +119,7 @@ namespace daltavik.client.DVDCreater
         {
             int autoPlay = 0;
             var k = ParamLists.dicClipVideo.SingleOrDefault(p => p.Key == ParamLists.fileStr);
-            string[] temp = k.ToString() == "[, ]" ? null : k.Value.ToString().Split('|');
+            string[] temp = k.ToString() == "[, ]" ? null : k.Value.Split('|');
             this.Play_IB.Visible = false;
             this.Pause_IB.Visible = true;
             VideoSeconds = Convert.ToInt32(ParamLists.dicTitle[ParamLists.fileStr].m_Duration / ConstRate);
@@ -217,12 +208,12 @@ namespace daltavik.client.DVDCreater
                     break;
                 case 0x0083://WM_NCCALCSIZE
                     break;
-                case 0x0084://WM_NCHITTEST
+                case Win32.WM_NCHITTEST:
                     WM_NCHITTEST(ref m);
                     break;
                 case 0x0085://WM_NCPAINT
                     break;
-                case 0x0086://WM_NCACTIVATE
+                case Win32.WM_NCACTIVATE:
                     if (m.WParam == IntPtr.Zero)
                     {
                         m.Result = new IntPtr(1);
@@ -287,51 +278,51 @@ namespace daltavik.client.DVDCreater
                 {
                     if (point.Y <= 8)
                     {
-                        m.Result = new IntPtr(HTTOPLEFT);
+                        m.Result = new IntPtr(Win32.HTTOPLEFT);
                         return;
                     }
                     if (point.Y > base.Height - 8)
                     {
-                        m.Result = new IntPtr(HTBOTTOMLEFT);
+                        m.Result = new IntPtr(Win32.HTBOTTOMLEFT);
                         return;
                     }
-                    m.Result = new IntPtr(HTLEFT);
+                    m.Result = new IntPtr(Win32.HTLEFT);
                     return;
                 }
                 else if (point.X >= base.Width - 8)
                 {
                     if (point.Y <= 8)
                     {
-                        m.Result = new IntPtr(HTTOPRIGHT);
+                        m.Result = new IntPtr(Win32.HTTOPRIGHT);
                         return;
                     }
                     if (point.Y >= base.Height - 8)
                     {
-                        m.Result = new IntPtr(HTBOTTOMRIGHT);
+                        m.Result = new IntPtr(Win32.HTBOTTOMRIGHT);
                         return;
                     }
-                    m.Result = new IntPtr(HTRIGHT);
+                    m.Result = new IntPtr(Win32.HTRIGHT);
                     return;
                 }
                 else
                 {
                     if (point.Y <= 8)
                     {
-                        m.Result = new IntPtr(HTTOP);
+                        m.Result = new IntPtr(Win32.HTTOP);
                         return;
                     }
                     if (point.Y >= base.Height - 8)
                     {
-                        m.Result = new IntPtr(HTBOTTOM);
+                        m.Result = new IntPtr(Win32.HTBOTTOM);
                         return;
                     }
-                    m.Result = new IntPtr(HTCAPTION);
+                    m.Result = new IntPtr(Win32.HTCAPTION);
                     return;
                 }
             }
             else
             {
-                m.Result = new IntPtr(HTCAPTION);
+                m.Result = new IntPtr(Win32.HTCAPTION);
             }
         }
 
@@ -422,7 +413,6 @@ namespace daltavik.client.DVDCreater
             if (_IsMouseDownLeft)
             {
                 int x = LeftButtom_IB.Left + (e.X - _oXClickedLeft);
-                int w = this.LeftButtom_IB.Width;
                 int CurrenSecond = this.progressBar.VideoSecond * x / ((progressBar.Width - progressBar.BtnRect.Width));
                 if (CurrenSecond < 0 || x < 0)
                 {
@@ -569,12 +559,12 @@ namespace daltavik.client.DVDCreater
         /// <param name="e"></param>
         private void Left_IB_Click(object sender, EventArgs e)
         {
-            int lfet = this.progressBar.CurrentSecond;
+            int currentSecond = this.progressBar.CurrentSecond;
             int lbtnleft = progressBar.BtnRect.Left;
-            if (this.RightButtom_IB.Left - this.LeftButtom_IB.Left < LeftWidth || lfet >= ParamLists.endTime) return;
+            if (this.RightButtom_IB.Left - this.LeftButtom_IB.Left < LeftWidth || currentSecond >= ParamLists.endTime) return;
             if (lbtnleft < 0) lbtnleft = 0;
             this.LeftButtom_IB.Left = lbtnleft;
-            ParamLists.startTime = lfet;
+            ParamLists.startTime = currentSecond;
             this.getClipDuration();
         }
 
@@ -605,7 +595,7 @@ namespace daltavik.client.DVDCreater
 
             if (this.progressBar.IsMove)
             {
-                long second = currentValue * 1000000L + 500000L;
+                long second = currentValue * ConstRate + 500000L;
                 NativeMethods.Dvdmark_RenderSeek(second < 0 ? 0 : second);
                 NativeMethods.DvdMark_Resume();
                 ProgressBar_Scoll.Start();
@@ -634,7 +624,7 @@ namespace daltavik.client.DVDCreater
         /// <param name="e"></param>
         private void ProgressBar_Scoll_Tick(object sender, EventArgs e)
         {
-            progressBar.CurrentSecond = Convert.ToInt32(NativeMethods.DvdMark_GetCurrentTime() / 1000000);
+            progressBar.CurrentSecond = Convert.ToInt32(NativeMethods.DvdMark_GetCurrentTime() / ConstRate);
             this.NowDuration_Label.Text = ParamLists.returnFullTimes(progressBar.CurrentSecond) + "/" + ParamLists.returnFullTimes(VideoSeconds);
         }
 
@@ -685,10 +675,10 @@ namespace daltavik.client.DVDCreater
             if (ParamLists.dicClipVideo.Count != 0)
             {
                 var k = ParamLists.dicClipVideo.SingleOrDefault(p => p.Key == ParamLists.fileStr);
-                string[] temp = k.ToString() == "[, ]" ? null : k.Value.ToString().Split('|');
+                string[] temp = k.ToString() == "[, ]" ? null : k.Value.Split('|');
                 if (temp != null)
                 {
-                    if (temp[0].ToString() != ParamLists.startTime.ToString() || ParamLists.endTime - ParamLists.startTime < 30)
+                    if (temp[0] != ParamLists.startTime.ToString() || ParamLists.endTime - ParamLists.startTime < 30)
                     {
                         GetNewPic();
                     }
@@ -761,17 +751,17 @@ namespace daltavik.client.DVDCreater
                 Directory.Delete(opath, true);
             }
             Directory.CreateDirectory(opath);
-            var FilePath = ParamLists.ConvertPath + DateTime.Now.ToString("yyyyMMddhhmmssffff") + Path.GetFileNameWithoutExtension(filePath) + ".bmp";
+            var thumbnailPath = ParamLists.ConvertPath + DateTime.Now.ToString("yyyyMMddhhmmssffff") + Path.GetFileNameWithoutExtension(filePath) + ".bmp";
             if (ParamLists.dicTitle.ContainsKey(filePath))
             {
                 IntPtr decoderPtr = IntPtr.Zero;
                 IntPtr ifile = Marshal.StringToHGlobalUni(filePath);
-                IntPtr ofile = Marshal.StringToHGlobalUni(FilePath);
+                IntPtr ofile = Marshal.StringToHGlobalUni(thumbnailPath);
                 NativeMethods.GetMediaInfo2(ifile, ofile, out decoderPtr, (long)ParamLists.startTime * ConstRate);
                 Marshal.FreeHGlobal(ifile);
                 Marshal.FreeHGlobal(ofile);
                 NativeMethods.DecoderDestroy(decoderPtr);
-                if (File.Exists(FilePath))
+                if (File.Exists(thumbnailPath))
                 {
                     int index = ParamLists.listThumbnail.IndexOf(ParamLists.dicTitle[filePath].m_Thumbnail);
                     if (ParamLists.DicTitleImage.ContainsKey(filePath))
@@ -780,18 +770,18 @@ namespace daltavik.client.DVDCreater
                     }
                     ParamLists.listThumbnail.Remove(ParamLists.dicTitle[filePath].m_Thumbnail);
                     var oldTitelInfo = ParamLists.dicTitle[filePath];
-                    oldTitelInfo.m_Thumbnail = FilePath;
+                    oldTitelInfo.m_Thumbnail = thumbnailPath;
                     ParamLists.dicTitle[filePath] = oldTitelInfo;
-                    ParamLists.listThumbnail.Insert(index, FilePath);
-                    using (Image image = Image.FromFile(@FilePath))
+                    ParamLists.listThumbnail.Insert(index, thumbnailPath);
+                    using (Image image = Image.FromFile(thumbnailPath))
                         currCustomMenuIten.Thumbnail = new Bitmap(image, new Size(41, 30));
-                    currCustomMenuIten.ThumbnailPath = FilePath;
-                    currCustomMenuIten.Originalbmp = new Bitmap(FilePath);
+                    currCustomMenuIten.ThumbnailPath = thumbnailPath;
+                    currCustomMenuIten.Originalbmp = new Bitmap(thumbnailPath);
                     if (ParamLists.DicTitleImage.ContainsKey(filePath))
                     {
                         ParamLists.DicTitleImage.Remove(filePath);
                     }
-                    ParamLists.DicTitleImage.Add(filePath, Image.FromFile(@FilePath));
+                    ParamLists.DicTitleImage.Add(filePath, Image.FromFile(thumbnailPath));
                     if (UpdateImage != null)
                         UpdateImage(this, EventArgs.Empty);
                 }
@@ -836,8 +826,6 @@ namespace daltavik.client.DVDCreater
             int lItem = Marshal.SizeOf(Item);
             Item.MediaStartPos = (long)stime * ConstRate;
             Item.MediaEndPos = (etime - stime) >= 30 ? (long)(stime + 30) * ConstRate : (long)etime * ConstRate;
-            var oldstr = Item.FileName;
-            Item.FileName = oldstr;
             IntPtr itemPtr = Marshal.AllocHGlobal(lItem);
             Marshal.StructureToPtr(Item, itemPtr, false);
 
@@ -850,7 +838,7 @@ namespace daltavik.client.DVDCreater
                 lock (ParamLists.DicFilePic)
                 {
                     var dicFilePic = ParamLists.DicFilePic.SingleOrDefault(k => k.Key == filePath);
-                    string temp = dicFilePic.ToString() == "[, ]" ? null : dicFilePic.Value.ToString();
+                    string temp = dicFilePic.ToString() == "[, ]" ? null : dicFilePic.Value;
                     if (temp == null)
                     {
                         while (Forms.UsingDicFilePic > 0)
@@ -910,12 +898,12 @@ namespace daltavik.client.DVDCreater
                     Marshal.FreeHGlobal(itemPtr);
                     int PlayMediaStartPos = 0;
                     var k = ParamLists.dicClipVideo.SingleOrDefault(p => p.Key == ParamLists.fileStr);
-                    string[] temp = k.ToString() == "[, ]" ? null : k.Value.ToString().Split('|');
+                    string[] temp = k.ToString() == "[, ]" ? null : k.Value.Split('|');
                     if (temp != null)
                     {
                         PlayMediaStartPos = Convert.ToInt32(temp[0]);
                     }
-                    NativeMethods.Dvdmark_RenderSeek((long)(PlayMediaStartPos) * ConstRate);
+                    NativeMethods.Dvdmark_RenderSeek(PlayMediaStartPos * ConstRate);
                     VideoSeconds = Convert.ToInt32(ParamLists.dicTitle[ParamLists.fileStr].m_Duration / ConstRate);
                     progressBar.VideoSecond = VideoSeconds;
                     ProgressBar_Scoll.Start();
