@@ -396,9 +396,9 @@ namespace daltavik.client.DVDCreater
         public MediaItem CurrMediaItem;
         private UtilityHelper.DVDMenuInfo objMenu;
         private bool _IsResize;
-        private IntPtr hh;
+        private IntPtr playerPanelHandle;
         private PictureBox picture_BackGround;
-        private string strR = "+";
+        private string pageDirection = "+";
         //当前菜单的默认值
         private int NowFrame = 0;
         //当前菜单装的文件数量
@@ -592,8 +592,8 @@ namespace daltavik.client.DVDCreater
                     NativeMethods.DvdMark_Abort();
                     ProgressBar_Scoll.Stop();
                     progressBar.CurrentSecond = 0;
-                    var Filepath = ParamLists.dicClipVideo.SingleOrDefault(k => k.Key == ParamLists.dicTitleString[Vieoindex].ToString());
-                    var value = Filepath.ToString() == "[, ]" ? null : Filepath.Value.ToString().Split('|');
+                    var clipRange = ParamLists.dicClipVideo.SingleOrDefault(k => k.Key == ParamLists.dicTitleString[Vieoindex]);
+                    var value = clipRange.ToString() == "[, ]" ? null : clipRange.Value.Split('|');
                     if (value == null)
                     {
                         MediaItem item = ParamLists.dicMediaItem[ParamLists.dicTitleString[Vieoindex]];
@@ -731,9 +731,9 @@ namespace daltavik.client.DVDCreater
         {
             ParamLists.Playerstatus = ParamLists.PlayerStatus.Stop;
             Pre_IB.Enabled = false;
-            Next_IB.Enabled = ParamLists.MenuInfo.Count == 1 ? false : true;
+            Next_IB.Enabled = ParamLists.MenuInfo.Count != 1;
             Player_Panel.Visible = false;
-            hh = Player_Panel.Handle;
+            playerPanelHandle = Player_Panel.Handle;
             Menu_IB.Enabled = false;
             Action<int> asyncMethodCaller = getSelectVideoStyle;
             this.BeginInvoke(asyncMethodCaller, 0);
@@ -883,21 +883,21 @@ namespace daltavik.client.DVDCreater
         #endregion
 
         #region 画布绘制菜单
-        public void getSelectVideoStyle(int TempleTag)
+        public void getSelectVideoStyle(int pageIndex)
         {
             try
             {
-                List<string> dic = new List<string>();
-                List<string> dic1 = new List<string>();
-                int dicSum = Convert.ToInt32(ParamLists.MenuInfo[TempleTag].videoBTItem.Length);
+                List<string> thumbnails = new List<string>();
+                List<string> titles = new List<string>();
+                int videoCount = ParamLists.MenuInfo[pageIndex].videoBTItem.Length;
                 // NowFrameCount is the index of this page's first title in listThumbnail and
                 // dicTitleString. Example with 4 buttons per page: page 0 gives 0 (PreCount is
                 // still 0), "+" to page 1 gives 4, "+" to page 2 gives 8. Going "-" subtracts the
                 // previous page's count, except when landing on the second-to-last page, which
                 // reuses LastCount.
-                if (strR.Equals("-"))
+                if (pageDirection.Equals("-"))
                 {
-                    if (TempleTag != ParamLists.MenuInfo.Count - 2)
+                    if (pageIndex != ParamLists.MenuInfo.Count - 2)
                     {
                         this.NowFrameCount -= this.PreCount;
                     }
@@ -906,26 +906,26 @@ namespace daltavik.client.DVDCreater
                         this.NowFrameCount = this.LastCount;
                     }
                 }
-                if (strR.Equals("+"))
+                if (pageDirection.Equals("+"))
                 {
                     this.NowFrameCount += this.PreCount;
-                    if (TempleTag + 2 == ParamLists.MenuInfo.Count)
+                    if (pageIndex + 2 == ParamLists.MenuInfo.Count)
                     {
                         this.LastCount = this.NowFrameCount;
                     }
                 }
-                // Reads dicSum consecutive titles from the page offset. Both lists must hold at
-                // least NowFrameCount + dicSum entries, or the indexer throws and the catch below
+                // Reads videoCount consecutive titles from the page offset. Both lists must hold at
+                // least NowFrameCount + videoCount entries, or the indexer throws and the catch below
                 // shows and rethrows the error.
-                for (int i = 0; i < dicSum; i++)
+                for (int i = 0; i < videoCount; i++)
                 {
-                    dic.Add(ParamLists.listThumbnail[i + NowFrameCount]);
-                    dic1.Add(ParamLists.dicTitleString[i + NowFrameCount]);
+                    thumbnails.Add(ParamLists.listThumbnail[i + NowFrameCount]);
+                    titles.Add(ParamLists.dicTitleString[i + NowFrameCount]);
                 }
                 // Updated only after the loop, so the next page change still steps by this page's
                 // button count.
-                this.PreCount = dicSum;
-                objMenu = ParamLists.MenuInfo[TempleTag];
+                this.PreCount = videoCount;
+                objMenu = ParamLists.MenuInfo[pageIndex];
 
                 UtilityHelper.ButtonInfo[] videoBTItem = objMenu.videoBTItem;
                 UtilityHelper.ButtonInfo[] navBTItem = objMenu.navBTItem;
@@ -944,7 +944,7 @@ namespace daltavik.client.DVDCreater
                 // templetePath, with forward slashes turned into backslashes.
                 if (objMenu.bgImage.Trim().Contains(":"))
                 {
-                    picture_BackGround.AccessibleDescription = objMenu.bgImage.Trim().ToString();
+                    picture_BackGround.AccessibleDescription = objMenu.bgImage.Trim();
                 }
                 else
                 {
@@ -955,7 +955,7 @@ namespace daltavik.client.DVDCreater
                 #region createVideoButton
                 if (videoBTItem != null)
                 {
-                    for (int i = 0; i < dicSum; i++)
+                    for (int i = 0; i < videoCount; i++)
                     {
                         if (string.IsNullOrEmpty(videoBTItem[i].imageName))
                         {
@@ -964,7 +964,7 @@ namespace daltavik.client.DVDCreater
                         PictureBox Pic = new PictureBox();
                         if (videoBTItem[i].imageName.Trim().Contains(":"))
                         {
-                            Pic.AccessibleDescription = videoBTItem[i].imageName.Trim().ToString();
+                            Pic.AccessibleDescription = videoBTItem[i].imageName.Trim();
                         }
                         else
                         {
@@ -975,11 +975,11 @@ namespace daltavik.client.DVDCreater
                             // Pic.Name holds "maskPath|currentFramePath". picFrame_Paint and
                             // CreatePicTimer split it on '|', so neither path may contain that
                             // character.
-                            Pic.Name = videoBTItem[i].seleteImage.Trim().ToString() + "|" + dic[i].ToString();
+                            Pic.Name = videoBTItem[i].seleteImage.Trim() + "|" + thumbnails[i];
                         }
                         else
                         {
-                            Pic.Name = ParamLists.templetePath + Path.DirectorySeparatorChar + videoBTItem[i].seleteImage.Trim().Replace('/', Path.DirectorySeparatorChar) + "|" + dic[i].ToString();
+                            Pic.Name = ParamLists.templetePath + Path.DirectorySeparatorChar + videoBTItem[i].seleteImage.Trim().Replace('/', Path.DirectorySeparatorChar) + "|" + thumbnails[i];
                         }
                         // Must run while Name and AccessibleDescription already hold the mask and
                         // frame paths, because UpdateImagesForFrames reads them back from these
@@ -991,7 +991,7 @@ namespace daltavik.client.DVDCreater
                         // The Tag holds "thumbnail|title". The title part is the key that
                         // picFrame_MouseClick passes to setPlayVideo, and that CreatePicTimer
                         // looks up in DicFilePic.
-                        Pic.Tag = dic[i].ToString() + "|" + dic1[i].ToString();
+                        Pic.Tag = thumbnails[i] + "|" + titles[i];
                         // Template coordinates are given for a Resolution_X by Resolution_Y canvas
                         // and are scaled to the actual background size with integer division.
                         // Example: x = 360 on a 720-wide template drawn 528 wide gives 360 * 528 /
@@ -1018,8 +1018,8 @@ namespace daltavik.client.DVDCreater
                             PictureBox picBtn = new PictureBox();
                             if (navBTItem[i].imageName.Trim().Contains(":"))
                             {
-                                picBtn.AccessibleDescription = navBTItem[i].imageName.Trim().ToString();
-                                Image imageBtn = Image.FromFile(navBTItem[i].imageName.Trim().ToString());
+                                picBtn.AccessibleDescription = navBTItem[i].imageName.Trim();
+                                Image imageBtn = Image.FromFile(navBTItem[i].imageName.Trim());
                                 imageBtn.Dispose();
                             }
                             else
@@ -1149,33 +1149,32 @@ namespace daltavik.client.DVDCreater
             g.SmoothingMode = SmoothingMode.HighQuality;
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
             // 处理图像获取蒙板外框-------
-            PictureBox pb = (PictureBox)sender;
-            string[] sImage = pb.Name.Split('|');
+            string[] sImage = pic.Name.Split('|');
             // Both dictionaries are filled by UpdateImagesForFrames. A PictureBox that never went
             // through it throws here.
-            Bitmap vm = maskImages[pb];
-            Bitmap vf = frameImages[pb];
-            Bitmap vv = (Bitmap)Image.FromFile(sImage[1]);
+            Bitmap mask = maskImages[pic];
+            Bitmap frame = frameImages[pic];
+            Bitmap videoFrame = (Bitmap)Image.FromFile(sImage[1]);
 
 
-            Bitmap vt = ImageUtility.ScaleImage(vv, vm.Width, vm.Height);
-            Bitmap vt32 = ImageUtility.Create32bppImageAndClearAlpha(vt);
-            Bitmap vm32 = ImageUtility.Create32bppImageAndClearAlpha(vm);
-            Bitmap bb = ImageUtility.PrepareMaskedImage(vt32, vm32);
+            Bitmap thumb = ImageUtility.ScaleImage(videoFrame, mask.Width, mask.Height);
+            Bitmap thumb32 = ImageUtility.Create32bppImageAndClearAlpha(thumb);
+            Bitmap mask32 = ImageUtility.Create32bppImageAndClearAlpha(mask);
+            Bitmap masked = ImageUtility.PrepareMaskedImage(thumb32, mask32);
             // combination frame and mask.
-            Graphics bbg = Graphics.FromImage(bb);
-            bbg.DrawImage(vf, 0, 0, bb.Width, bb.Height);
+            Graphics maskedGraphics = Graphics.FromImage(masked);
+            maskedGraphics.DrawImage(frame, 0, 0, masked.Width, masked.Height);
 
             // draw on target ------
-            g.DrawImage(bb, 0, 0, ((PictureBox)sender).Width - 2, ((PictureBox)sender).Height - 2);
+            g.DrawImage(masked, 0, 0, pic.Width - 2, pic.Height - 2);
 
             // release resorce ------
-            vv.Dispose();
-            vt.Dispose();
-            vt32.Dispose();
-            vm32.Dispose();
-            bb.Dispose();
-            bbg.Dispose();
+            videoFrame.Dispose();
+            thumb.Dispose();
+            thumb32.Dispose();
+            mask32.Dispose();
+            masked.Dispose();
+            maskedGraphics.Dispose();
         }
 
         /// <summary>
@@ -1213,7 +1212,7 @@ namespace daltavik.client.DVDCreater
                 pen.Dispose();
             }
 
-            Image img = Image.FromFile((sender as PictureBox).AccessibleDescription);
+            Image img = Image.FromFile(pic.AccessibleDescription);
             
 
             Graphics g = e.Graphics;
@@ -1221,7 +1220,7 @@ namespace daltavik.client.DVDCreater
             g.SmoothingMode = SmoothingMode.HighQuality;
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
 
-            g.DrawImage(img, 0, 0, ((PictureBox)sender).Width , ((PictureBox)sender).Height);
+            g.DrawImage(img, 0, 0, pic.Width , pic.Height);
             img.Dispose();
         }
 
@@ -1238,7 +1237,7 @@ namespace daltavik.client.DVDCreater
         /// </summary>
         private int PreCount;
         private int LastCount;
-        private int j = 0;
+        private int frameCounter = 0;
         /// <summary>
         /// PrePicBtn remembers the last pressed navigation button so its pressed highlight is
         /// cleared when another one is pressed.
@@ -1283,11 +1282,11 @@ namespace daltavik.client.DVDCreater
                     NowVieo = StartFilePathIndex = dface.videoNumber * NowFrame;
                 double NowFileEndTimes = 0;
                 double NowFileStartTimes = 0;
-                var Filepath = ParamLists.dicClipVideo.SingleOrDefault(k => k.Key == ParamLists.dicTitleString[StartFilePathIndex].ToString());
+                var clipRange = ParamLists.dicClipVideo.SingleOrDefault(k => k.Key == ParamLists.dicTitleString[StartFilePathIndex]);
                 // SingleOrDefault on a dictionary returns a default KeyValuePair when nothing
                 // matches, and its ToString() is "[, ]". That marks a title without clip bounds.
                 // Otherwise the value is "start|end" in seconds.
-                var value = Filepath.ToString() == "[, ]" ? null : Filepath.Value.ToString().Split('|');
+                var value = clipRange.ToString() == "[, ]" ? null : clipRange.Value.Split('|');
                 int iRender = 0;
                 if (value == null)
                 {
@@ -1365,7 +1364,7 @@ namespace daltavik.client.DVDCreater
             }
             else
             {
-                this.strR = "-";
+                this.pageDirection = "-";
                 if (NowFrame != 0)
                 {
                     this.NowFrame--;
@@ -1402,7 +1401,7 @@ namespace daltavik.client.DVDCreater
                 }
                 else
                 {
-                    this.strR = "+";
+                    this.pageDirection = "+";
                     if (NowFrame + 1 < ParamLists.MenuInfo.Count)
                     {
                         this.NowFrame++;
@@ -1444,10 +1443,8 @@ namespace daltavik.client.DVDCreater
                  // The thumbnail target gets a timestamp-based file name under ConvertPath, so
                  // repeated calls write separate files.
                  string Thumbnail = ParamLists.ConvertPath + DateTime.Now.ToString("yyyyMMddhhmmssffff") + ".bmp";
-                 string path = ParamLists.musicPath;
                  IntPtr pInfo = IntPtr.Zero;
-                 string str = path;
-                 IntPtr pText = Marshal.StringToHGlobalUni(str);
+                 IntPtr pText = Marshal.StringToHGlobalUni(ParamLists.musicPath);
                  IntPtr pText1 = Marshal.StringToHGlobalUni(Thumbnail);
                  int iGetInfo = NativeMethods.GetMediaInfo(pText, pText1, out pInfo, 1);
                  Marshal.FreeHGlobal(pText);
@@ -1527,8 +1524,8 @@ namespace daltavik.client.DVDCreater
 
             double NowFileEndTimes = 0;
             double NowFileStartTimes = 0;
-            var Filepath = ParamLists.dicClipVideo.SingleOrDefault(k => k.Key == filePath);
-            var value = Filepath.ToString() == "[, ]" ? null : Filepath.Value.ToString().Split('|');
+            var clipRange = ParamLists.dicClipVideo.SingleOrDefault(k => k.Key == filePath);
+            var value = clipRange.ToString() == "[, ]" ? null : clipRange.Value.Split('|');
             int iRender = 0;
             int NowFileDurationTimes = 0;
             if (value == null)
@@ -1596,14 +1593,14 @@ namespace daltavik.client.DVDCreater
 
             dicFileProgress.Clear();
             progressBar.VideoSecond = 0;
-            string filePath = ParamLists.dicTitleString[0].ToString();
+            string filePath = ParamLists.dicTitleString[0];
             picture_BackGround.Visible = false;
             Player_Panel.Visible = true;
             int NowFileDurationTimes = 0;
             double NowFileEndTimes = 0;
             double NowFileStartTimes = 0;
-            var Filepath = ParamLists.dicClipVideo.SingleOrDefault(k => k.Key == filePath);
-            var value = Filepath.ToString() == "[, ]" ? null : Filepath.Value.ToString().Split('|');
+            var clipRange = ParamLists.dicClipVideo.SingleOrDefault(k => k.Key == filePath);
+            var value = clipRange.ToString() == "[, ]" ? null : clipRange.Value.Split('|');
             if (value == null)
             {
                 NowFileDurationTimes = Convert.ToInt32(ParamLists.dicTitle[filePath].m_Duration / 1000000);
@@ -1615,7 +1612,7 @@ namespace daltavik.client.DVDCreater
                 NowFileDurationTimes = Convert.ToInt32(NowFileEndTimes - NowFileStartTimes);
             }
             progressBar.VideoSecond += NowFileDurationTimes;
-            dicFileProgress.Add(ParamLists.dicTitleString[0].ToString(), "0&" + NowFileDurationTimes);
+            dicFileProgress.Add(ParamLists.dicTitleString[0], "0&" + NowFileDurationTimes);
         }
         /// <summary>
         /// Sets Previous and Next on the menu for the current page. On the last page only Next is
@@ -1658,7 +1655,7 @@ namespace daltavik.client.DVDCreater
                     {
                         // The shared menu Label is also a child here. It is skipped, and only
                         // PictureBoxes are treated as thumbnails or buttons.
-                        if ((c as Label) is Label)
+                        if (c is Label)
                         {
                         }
                         else
@@ -1671,23 +1668,23 @@ namespace daltavik.client.DVDCreater
                                 {
                                     string picPath = ParamLists.DicFilePic[sArray[1]];
                                     var folder = Directory.GetFileSystemEntries(picPath);
-                                    string[] sArray1 = Convert.ToString(Pic.Name).Split('|');
+                                    string[] sArray1 = Pic.Name.Split('|');
                                     
-                                    // j is one counter shared by all thumbnails and by all ticks.
+                                    // frameCounter is one counter shared by all thumbnails and by all ticks.
                                     // Each thumbnail in a tick takes the next frame number, and
-                                    // the counter wraps back to 0 once j reaches the folder entry
+                                    // the counter wraps back to 0 once frameCounter reaches the folder entry
                                     // count minus 1.
-                                    if (j >= folder.ToList().Count - 1)
-                                        j = 0;
+                                    if (frameCounter >= folder.Length - 1)
+                                        frameCounter = 0;
 
-                                    string v2 = folder.ToList().Find(v1 => v1.Equals(picPath + Path.DirectorySeparatorChar + (j + 1).ToString() + ".bmp"));
-                                    j++;
+                                    string framePath = folder.ToList().Find(entry => entry.Equals(picPath + Path.DirectorySeparatorChar + (frameCounter + 1).ToString() + ".bmp"));
+                                    frameCounter++;
                                     
                                     // If the numbered frame file is missing, the mask path is also
                                     // put into the frame slot. picFrame_Paint then draws the mask
                                     // image as the thumbnail content.
-                                    if (File.Exists(v2))
-                                        Pic.Name = sArray1[0] + @"|" + v2;
+                                    if (File.Exists(framePath))
+                                        Pic.Name = sArray1[0] + @"|" + framePath;
                                     else
                                         Pic.Name = sArray1[0] + @"|" + sArray1[0];
                                     
@@ -1729,7 +1726,7 @@ namespace daltavik.client.DVDCreater
         {
             string[] sImage = pic.Name.Split('|');
 
-            Bitmap inMask = (Bitmap)Image.FromFile(Convert.ToString(sImage[0]));
+            Bitmap inMask = (Bitmap)Image.FromFile(sImage[0]);
             ImageUtility.PremultiplyAlpha(inMask);
             if (maskImages.ContainsKey(pic))
             {
