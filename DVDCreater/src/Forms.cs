@@ -84,21 +84,21 @@ namespace daltavik.client.DVDCreater
         /// One lock object is shared by all four locked properties, so they serialize against each
         /// other.
         /// </summary>
-        static object o = new object();
+        static object syncLock = new object();
         public static Dictionary<string, Thread> SaveCreatePicThread
         {
             get
             {
                 // The lock covers only reading or replacing the dictionary reference; code that
                 // reads or changes the returned dictionary does so outside this lock.
-                lock (o)
+                lock (syncLock)
                 {
                     return saveCreatePicThread;
                 }
             }
             set
             {
-                lock (o)
+                lock (syncLock)
                 {
                     saveCreatePicThread = value;
                 }
@@ -109,14 +109,14 @@ namespace daltavik.client.DVDCreater
         {
             get
             {
-                lock (o)
+                lock (syncLock)
                 {
                     return saveCreatePicFilePath;
                 }
             }
             set
             {
-                lock (o)
+                lock (syncLock)
                 {
                     saveCreatePicFilePath = value;
                 }
@@ -127,14 +127,14 @@ namespace daltavik.client.DVDCreater
         {
             get
             {
-                lock (o)
+                lock (syncLock)
                 {
                     return currFile;
                 }
             }
             set
             {
-                lock (o)
+                lock (syncLock)
                 {
                     currFile = value;
                 }
@@ -146,14 +146,14 @@ namespace daltavik.client.DVDCreater
         {
             get
             {
-                lock (o)
+                lock (syncLock)
                 {
                     return usingDicFilePic;
                 }
             }
             set
             {
-                lock (o)
+                lock (syncLock)
                 {
                     usingDicFilePic = value;
                 }

@@ -33,11 +33,11 @@ namespace daltavik.client.DVDCreater
                 System.Diagnostics.Trace.WriteLine("[ERROR]Failed create image for " + Application.StartupPath + "\\skins\\" + UserSettingInfo.SettingInfo.SkinName + "\\" + this.Name + ".gif, message:\n" + exp.Message);
             }
             // picMain auto-sizes to its image, and the form takes that size. This must come before
-            // CarentRgn, which reads Width and Height.
+            // SetFormRegion, which reads Width and Height.
             picMain.Location = new Point(0, 0);
             this.Width = picMain.Width;
             this.Height = picMain.Height;
-            this.CarentRgn(this);
+            this.SetFormRegion(this);
         }
         
 
@@ -55,11 +55,11 @@ namespace daltavik.client.DVDCreater
         /// Clips the window to a polygon with corners cut about 8 px at the top and 10 px at the
         /// bottom. It uses the size at call time, so a later resize keeps the old outline.
         /// </summary>
-        private void CarentRgn(Form sender)
+        private void SetFormRegion(Form form)
         {
             List<Point> ptList = new List<Point>();
-            int width = sender.Width;//窗体的宽度
-            int height = sender.Height;//窗体的高度
+            int width = form.Width;//窗体的宽度
+            int height = form.Height;//窗体的高度
             ptList.Add(new Point(0, 8));
             ptList.Add(new Point(1, 6));
             ptList.Add(new Point(2, 4));
@@ -103,7 +103,7 @@ namespace daltavik.client.DVDCreater
             Point[] pt = ptList.ToArray();
             System.Drawing.Drawing2D.GraphicsPath myPath = new System.Drawing.Drawing2D.GraphicsPath();
             myPath.AddPolygon(pt);
-            sender.Region = new Region(myPath);
+            form.Region = new Region(myPath);
             myPath.Dispose();
         }
     }

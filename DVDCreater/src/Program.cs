@@ -61,7 +61,7 @@ namespace daltavik.client.DVDCreater
             }
         }
 
-        private static void createlogifle()
+        private static void CreateLogFile()
         {
             string strLogFile = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Log Files\DVDCreater.log";
             // The previous log is deleted so each run starts a new file. Failures while deleting
@@ -98,7 +98,7 @@ namespace daltavik.client.DVDCreater
             // SysSettingInfo. A failure here is only reported and startup goes on.
             try
             {
-                createlogifle();//建立DVD刻录软件log文件
+                CreateLogFile();//建立DVD刻录软件log文件
 
                 LoadLinkIDFromReg();
                 SysSettingInfo.LoadSysSetInfo();
@@ -172,7 +172,7 @@ namespace daltavik.client.DVDCreater
                 // When CheckEncode passes, templates are copied into AppData only if the Template
                 // folder does not exist yet, so an existing copy is never refreshed. Otherwise
                 // templates are read from the startup folder.
-                if (ParamLists.CheckEncode(Application.StartupPath.ToString()))
+                if (ParamLists.CheckEncode(Application.StartupPath))
                 {
                     if (!Directory.Exists(ParamLists.templetePath + "\\Template"))
                     {
@@ -182,7 +182,7 @@ namespace daltavik.client.DVDCreater
                 }
                 else
                 {
-                    ParamLists.templetePath = Application.StartupPath.ToString();
+                    ParamLists.templetePath = Application.StartupPath;
                 }
             }
             catch (Exception ex) { System.Windows.Forms.MessageBox.Show("Failed to initialization working directory," + ex.ToString()); return; }
