@@ -190,10 +190,9 @@ namespace daltavik.Controls
             // Null or empty streams leave the menu as it is. Each call appends items to the menu
             // without clearing it.
             if (streams == null || streams.Count <= 0) return;
-            MediaItem tempMediaItem = ItemConfigInfos.MediaItemInfo;
             // When audio is disabled, -1 selects the "mute" entry, whose tag is -1. That entry is
             // listed only for video files.
-            if (tempMediaItem.AudioDisable == 1) selectedIndex = -1;
+            if (ItemConfigInfos.MediaItemInfo.AudioDisable == 1) selectedIndex = -1;
             if (IsVideo(ItemConfigInfos.MediaItemInfo.FileName))
                 AddToolStripMenuItem("mute", selectedIndex, -1);
             foreach (int x in streams.Keys)

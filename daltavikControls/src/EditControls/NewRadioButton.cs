@@ -240,13 +240,12 @@ namespace daltavik.Controls.EditControls
                // A second Graphics is used only for measuring inside the loop and is disposed
                // right after.
                Graphics gTemp = this.CreateGraphics();
-               String displayText = this.Text;
-               SizeF TextSize = g.MeasureString(displayText, this.Font);
+               SizeF TextSize = g.MeasureString(this.Text, this.Font);
                SolidBrush mybrushTemp = new SolidBrush(Color.Black);
                // The text box starts 21 px from the left, to the right of the image, and is
                // centred vertically. Example: width 100 leaves 79 px.
                Rectangle stringRect = new Rectangle(21, (int)((this.Height - TextSize.Height) / 2), this.Width - 21, (int)TextSize.Height);
-               String str = displayText;
+               String str = this.Text;
                if (TextSize.Width > stringRect.Width)
                {
                    // Characters are removed from the end one at a time until the text plus "..."
@@ -261,9 +260,7 @@ namespace daltavik.Controls.EditControls
 
 
 
-               PointF textLocation = stringRect.Location;
-               textLocation.X = stringRect.X;
-               g.DrawString(str, this.Font, mybrushTemp, textLocation);
+               g.DrawString(str, this.Font, mybrushTemp, stringRect.Location);
                mybrushTemp.Dispose();
            }
            
